@@ -114,8 +114,7 @@ public class AdmobInterface : MonoBehaviour
     // 隐藏Banner
     public void RemoveBanner()
     {
-        // Removes by the fixed name "defaultBanner", not by bannerID.
-        Admob.Instance().removeBanner("defaultBanner");
+        Admob.Instance().removeBanner(bannerID);
     }
 
     // 去除广告
