@@ -40,6 +40,19 @@ public static class Scene
         return label;
     }
 
+    /// <summary>A trigger opened by an item, which it uses up.</summary>
+    static T Trigger<T>(string name, Transform room, int id, string falseDialogKey) where T : SimpleTrigger, new()
+    {
+        T trigger = Go<T>(name, room);
+        trigger.ID = id;
+        trigger.needToDestroyItem = true;
+        trigger.Clip = Clip("open");
+        trigger.mistkeClip = Clip("mistake");
+        trigger.falseDialogKey = falseDialogKey;
+        trigger.openDialogKey = "OPENED";
+        return trigger;
+    }
+
     /// <summary>A private [SerializeField], set as the scene file sets it.</summary>
     static void Set(object target, string field, object value) => target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 
@@ -161,22 +174,10 @@ public static class Scene
         // Room s1
         Pickup("DV", s1, 1001);
         Pickup("SmallKey", s1, 1002);
-        SimpleTrigger drawer = Go<SimpleTrigger>("Drawer", s1);
-        drawer.ID = 1002;
-        drawer.needToDestroyItem = true;
-        drawer.Clip = Clip("open");
-        drawer.mistkeClip = Clip("mistake");
-        drawer.falseDialogKey = "LOCKED";
-        drawer.openDialogKey = "OPENED";
+        SimpleTrigger drawer = Trigger<SimpleTrigger>("Drawer", s1, 1002, "LOCKED");
         drawer.Open = new[] { Pickup("DoorKey", s1, 1003, false) };
 
-        DoorTrigger door = Go<DoorTrigger>("Door", s1);
-        door.ID = 1003;
-        door.needToDestroyItem = true;
-        door.Clip = Clip("open");
-        door.mistkeClip = Clip("mistake");
-        door.falseDialogKey = "LOCKED";
-        door.openDialogKey = "OPENED";
+        DoorTrigger door = Trigger<DoorTrigger>("Door", s1, 1003, "LOCKED");
         door.handleTween = Go<HandleTween>("Handle", door.transform);
         door.batten = new[] { Go<Draw>("Batten", s1).gameObject };
         door.batten[0].GetComponent<Draw>().clip = Clip("draw");
@@ -244,13 +245,7 @@ public static class Scene
         tap.clipIsLoop = true;
         tap.Open = new[] { Go("Water", tap.transform, false) };
 
-        Audio1Trigger recorder = Go<Audio1Trigger>("Recorder", s1);
-        recorder.ID = 1006;
-        recorder.needToDestroyItem = true;
-        recorder.Clip = Clip("open");
-        recorder.mistkeClip = Clip("mistake");
-        recorder.falseDialogKey = "NOTHING";
-        recorder.openDialogKey = "OPENED";
+        Audio1Trigger recorder = Trigger<Audio1Trigger>("Recorder", s1, 1006, "NOTHING");
         recorder.lid = Go("Lid", recorder.transform);
         recorder.Open = new[] { Go("Cassette", recorder.transform, false) };
 
