@@ -29,6 +29,11 @@ public class HorologeNumberBox : BaseTrigger
     /// </summary>
     public float restTime = 0.25f;
 
+    /// <summary>
+    /// Set during the 1 s wait before opening; the digit wheels drop clicks while it is set.
+    /// </summary>
+    bool isOpening;
+
     void Awake()
     {
         if(GameManager.save)
@@ -87,6 +92,8 @@ public class HorologeNumberBox : BaseTrigger
 
     public void OnClickNum0()
     {
+        if(isOpening) { return; }
+
         AudioManager.Instance.GetPlayByAudioClip(clickClip);
         numArray[0]++;
         // This wheel only toggles between 0 and 1.
@@ -98,6 +105,8 @@ public class HorologeNumberBox : BaseTrigger
 
     public void OnClickNum1()
     {
+        if(isOpening) { return; }
+
         AudioManager.Instance.GetPlayByAudioClip(clickClip);
         numArray[1]++;
         numArray[1] = numArray[1] % 10;
@@ -108,6 +117,8 @@ public class HorologeNumberBox : BaseTrigger
 
     public void OnClickNum2()
     {
+        if(isOpening) { return; }
+
         AudioManager.Instance.GetPlayByAudioClip(clickClip);
         numArray[2]++;
         // Range 0-3.
@@ -119,6 +130,8 @@ public class HorologeNumberBox : BaseTrigger
 
     public void OnClickNum3()
     {
+        if(isOpening) { return; }
+
         AudioManager.Instance.GetPlayByAudioClip(clickClip);
         numArray[3]++;
         numArray[3] = numArray[3] % 10;
@@ -154,7 +167,9 @@ public class HorologeNumberBox : BaseTrigger
         {
             // Long cooldown blocks hand clicks during the 1 s wait before opening.
             restTime = 2f;
+            isOpening = true;
             yield return new WaitForSeconds(1f);
+            isOpening = false;
             OnOpen();
         }
     }

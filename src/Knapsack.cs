@@ -212,11 +212,6 @@ public class Knapsack : MonoBehaviour
     void SaveItemlist()
     {
         string str = string.Empty;
-       // An empty list leaves the saved string unchanged.
-       if (itemList.Count==0)
-        {
-            return;
-        }
         foreach (ItemUI item in itemList) {
             // Format is ids with a trailing comma, such as "1001,1002,".
             str += item.id;

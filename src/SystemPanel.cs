@@ -101,8 +101,11 @@ public class SystemPanel : BasePanel
         BlackMask.Instance.Show();
 
         UIManager.Instance.ChangeShowPanel(UIManager.StartPanelName);
-        // Sets the Start panel back to New Game; this assumes Continue was showing.
-        UIManager.Instance.SwitchStartAndContinue();
+        // Sets the Start panel back to New Game when Continue was showing.
+        if (UIManager.Instance.startPanel.continueGameButton.activeSelf)
+        {
+            UIManager.Instance.SwitchStartAndContinue();
+        }
         // Writes the in-memory collection state back after DeleteAll.
         UIManager.Instance.collectionPanel.Save();
 

@@ -80,6 +80,7 @@ public class JobTests : GameTest
         Assert.True(Shown("DoorKey"));
         Assert.Equal("It opened.", TextOf("Dialog"));
         Assert.False(Shown("ItemBg/ItemUI(Clone)"));
+        Assert.Equal("", Items);
         Assert.Equal(1, PlayerPrefs.GetInt("Drawer"));
     }
 
