@@ -54,7 +54,7 @@ public class EndAnimation : MonoBehaviour
         AudioManager.Instance.GetPlayByName("惊悚音效");
         yield return new WaitForSeconds(3);
         AudioManager.Instance.PlayBG();
-        UIManager.Instance.ChangeShowPanel("StartPanel");
+        UIManager.Instance.ChangeShowPanel(UIManager.StartPanelName);
 		AdmobInterface.instance.ShowInterstitialIE ();
 
         // Last, so the coroutine finishes before the object is disabled.

@@ -77,7 +77,7 @@ public class ScenesManager : MonoBehaviour {
     public void ShowSystemButton()
     {
         AudioManager.Instance.GetPlayByName("click");
-        UIManager.Instance.ShowPanelByName("SystemPanel");
+        UIManager.Instance.ShowPanelByName(UIManager.SystemPanelName);
         CloseGameScene();
     }
 

@@ -77,7 +77,7 @@ public class StartPanel : BasePanel
     public void ShowCollection()
     {
         AudioManager.Instance.GetPlayByName("click");
-        UIManager.Instance.ChangeShowPanel("CollectionPanel");
+        UIManager.Instance.ChangeShowPanel(UIManager.CollectionPanelName);
     }
 
 
