@@ -50,9 +50,7 @@ public class AdmobInterface : MonoBehaviour
     void Awake()
     {
         // 获取保存的ISREMOVEAD
-        int isRemove = PlayerPrefs.GetInt("RemoveAD");
-
-        if (isRemove == 1)
+        if (PlayerPrefs.GetInt("RemoveAD") == 1)
         {
             isRemoveAd = true;
         }

@@ -114,8 +114,7 @@ public class BaseBlackShadow : MonoBehaviour
 
     protected void Load()
     {
-        int val = PlayerPrefs.GetInt("BlackShadow" + blackShadowSaveID);
-        if(val == 1)
+        if(PlayerPrefs.GetInt("BlackShadow" + blackShadowSaveID) == 1)
         {
             hasShow = true;
         }

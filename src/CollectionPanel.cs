@@ -164,8 +164,7 @@ public class CollectionPanel : BasePanel {
         for (int i = 0; i < str.Length; i++)
         {
 
-            int num= int.Parse(str[i].ToString());
-            if (num==1)
+            if (int.Parse(str[i].ToString())==1)
             {
                 this.Unlock(i);
             }

@@ -35,8 +35,7 @@ public class Dialog : MonoBehaviour {
 
     public void ShowDialogByKey(string key)
     {
-        string str = LocalizationManager.Intance.GetValue(key);
-        ShowDialog(str);
+        ShowDialog(LocalizationManager.Intance.GetValue(key));
     }
 
     IEnumerator AutoHide()

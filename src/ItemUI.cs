@@ -26,8 +26,7 @@ public class ItemUI : MonoBehaviour
 
     public void SetId(int id)
     {
-        Item item = ItemManager._instance.GetItem(id);
-        this.item = item;
+        this.item = ItemManager._instance.GetItem(id);
         this.id = id;
         // The sprite is loaded from Resources/Sprites using the item's Icon name.
         ItemImage.sprite = Resources.Load<Sprite>("Sprites/" + item.Icon);

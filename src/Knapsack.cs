@@ -144,8 +144,7 @@ public class Knapsack : MonoBehaviour
 
     IEnumerator ShowNameText(string key)
     {
-        string text = LocalizationManager.Intance.GetValue(key);
-        nameText.text = text;
+        nameText.text = LocalizationManager.Intance.GetValue(key);
         nameText.color = textColor;
         nameText.gameObject.SetActive(true);
         yield return new WaitForSeconds(1);
@@ -233,8 +232,7 @@ public class Knapsack : MonoBehaviour
         // The last split piece is empty because of the trailing comma, so it is skipped.
         for (int i = 0; i < str2.Length-1; i++)
         {
-            int itemID = int.Parse(str2[i]);
-            GetItemByID(itemID);
+            GetItemByID(int.Parse(str2[i]));
         }
     }
 

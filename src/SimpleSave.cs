@@ -51,9 +51,8 @@ public class SimpleSave : MonoBehaviour {
 
     void Load()
     {
-        int val = PlayerPrefs.GetInt(saveIdString);
         // Load only ever activates; a stored 0 leaves saveGo as it was placed in the scene.
-        if (val==1)
+        if (PlayerPrefs.GetInt(saveIdString)==1)
         {
             saveGo.SetActive(true);
         }

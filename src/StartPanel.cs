@@ -84,8 +84,7 @@ public class StartPanel : BasePanel
 
     public void Load()
     {
-        int hasSave=PlayerPrefs.GetInt("hasSave");
-        if (hasSave==1)
+        if (PlayerPrefs.GetInt("hasSave")==1)
         {
             SwitchStartAndContinue();
         }

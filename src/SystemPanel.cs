@@ -91,8 +91,7 @@ public class SystemPanel : BasePanel
     {
         // The reset order matters: the game object tagged "MainGame" goes and the prefs are wiped
         // before a fresh copy is created.
-        GameObject gameobject= GameObject.FindGameObjectWithTag("MainGame");
-        Destroy(gameobject);
+        Destroy(GameObject.FindGameObjectWithTag("MainGame"));
         PlayerPrefs.DeleteAll();
         Knapsack.Instance.Clear();
         GameObject clone= Instantiate(Gameperfab, transform.root, false);
