@@ -31,14 +31,14 @@ public class AudioSave : MonoBehaviour {
 
     private void Load()
     {
-        int sceneIndex = PlayerPrefs.GetInt("audioSave");
+        int index = PlayerPrefs.GetInt("audioSave");
 
-        foreach(var st in audioList)
+        foreach(var go in audioList)
         {
-            st.SetActive(false);
+            go.SetActive(false);
         }
         // A saved index beyond the array length would throw here.
-        audioList[sceneIndex].SetActive(true);
+        audioList[index].SetActive(true);
     }
 
     void OnDestroy()

@@ -228,11 +228,11 @@ public class Knapsack : MonoBehaviour
         {
             return;
         }
-        string[] str2 = str.Split(',');
+        string[] ids = str.Split(',');
         // The last split piece is empty because of the trailing comma, so it is skipped.
-        for (int i = 0; i < str2.Length-1; i++)
+        for (int i = 0; i < ids.Length-1; i++)
         {
-            GetItemByID(int.Parse(str2[i]));
+            GetItemByID(int.Parse(ids[i]));
         }
     }
 
